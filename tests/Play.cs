@@ -5,9 +5,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Drives the game through the example's host, from a fresh save, as a player types.</summary>
+/// <summary>Drives the game through the example's host from a fresh save, as a player types.</summary>
 public abstract class Play
 {
+    static StringWriter output = new StringWriter();
+
     protected Play()
     {
         PlayerPrefs.DeleteAll();
@@ -15,15 +17,22 @@ public abstract class Play
         JInApp.paid = false;
     }
 
-    /// <summary>Starts the scene, runs the lines, then `show`; returns all that was printed.</summary>
+    /// <summary>Starts the game on the scene, then as Do.</summary>
     protected static string Run(string scene, params string[] lines)
     {
-        var output = new StringWriter();
-        Console.SetOut(output);
+        Console.SetOut(output = new StringWriter());
         Host.Start(scene);
+        return Do(lines);
+    }
+
+    /// <summary>Runs the lines, then `show`; returns all that was printed since the last call.</summary>
+    protected static string Do(params string[] lines)
+    {
         foreach (string line in lines)
             Host.Execute(line);
         Host.Execute("show");
-        return output.ToString();
+        string printed = output.ToString();
+        Console.SetOut(output = new StringWriter());
+        return printed;
     }
 }

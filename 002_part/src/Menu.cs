@@ -1228,7 +1228,7 @@ public class Menu : MonoBehaviour {
     {
         if (JInApp.instance)
         {
-            JInApp.instance.PurchaseItem(3);
+            JInApp.instance.PurchaseItem(4);
         }
     }
 
@@ -1236,7 +1236,7 @@ public class Menu : MonoBehaviour {
     {
         if (JInApp.instance)
         {
-            JInApp.instance.PurchaseItem(4);
+            JInApp.instance.PurchaseItem(5);
         }
     }
 

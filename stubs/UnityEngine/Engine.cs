@@ -39,7 +39,8 @@ namespace UnityEngine
         static void Load(string sceneName)
         {
             foreach (GameObject o in objects)
-                o.destroyed = true;
+                foreach (Object dead in o.GetComponents<Object>().Append(o))
+                    dead.destroyed = true;
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
