@@ -7,9 +7,7 @@ using UnityEngine;
 
 public class iTween
 {
-    public enum EaseType { easeInOutSine, easeOutSine }
-
-    public enum LoopType { pingPong }
+    public enum EaseType { easeInOutSine, easeOutSine, easeOutExpo }
 
     /// <summary>Pairs of key and value; keys in any case ("onComplete" is "oncomplete").</summary>
     public static Hashtable Hash(params object[] args)

@@ -53,6 +53,12 @@ public class InGameTests : Play
         Assert.Contains("pos GameManager.horse[1] 0 0 4", Do("GameManager OnJumpUp", "wait 0.1"));
         Do("GameManager PlayRestingClip");
         Assert.NotNull(GameObject.Find("GameManager.restingClipPref(Clone)"));
+
+        // A second move button while walking, then release: no step sound plays on.
+        Run("InGame", "GameManager OnForwardDown", "GameManager OnBackWardDown", "GameManager OnForwardUp");
+        AudioSource step = GameManager.instance.stepSource[0] = new GameObject("step").AddComponent<AudioSource>();
+        Do("wait 2");
+        Assert.False(step.isPlaying);
     }
 
     [Fact]
@@ -109,17 +115,27 @@ public class InGameTests : Play
         string o = Run("InGame", "GameManager CollectCoin", "GameManager CollectCoin", "GameManager CollectStar star1",
             "GameManager CollectStar star2", "GameManager OnLevelCompleted", "wait 7");
         Assert.Contains("text GameManager.coinsEarn_Txt[0] = : 20 ", o);
-        Assert.Contains("text GameManager.levelScore_Txt[0] = : 2750 ", o);
-        Assert.Contains("text GameManager.levelBest_Txt[0] = : 2750 ", o);
-        Assert.Contains("text GameManager.totalScore_Txt[0] = : 2750 ", o);
+        Assert.Contains("text GameManager.levelScore_Txt[0] = : 3000 ", o);
+        Assert.Contains("text GameManager.levelBest_Txt[0] = : 3000 ", o);
+        Assert.Contains("text GameManager.totalScore_Txt[0] = : 3000 ", o);
         Assert.Contains("active GameManager.star[1]", o);
         Assert.Contains("active GameManager.nextButton", o);
         Assert.Contains("pref LevelStar1 = 2", o);
-        Assert.Contains("pref LevelBest1 = 2750", o);
+        Assert.Contains("pref LevelBest1 = 3000", o);
         Assert.Contains("pref LevelUnlock2 = 1", o);
-        Assert.Contains("pref TotalScore = 2750", o);
+        Assert.Contains("pref TotalScore = 3000", o);
         Assert.Contains("achievement unlocked " + ZalviLin.googleAchievementIDs[0], o);
-        Assert.Contains("submitted 2750", o);
+        Assert.Contains("submitted 3000", o);
+
+        // A second finish counts nothing, and fewer stars on a replay keep the stored ones.
+        o = Run("InGame", "GameManager OnLevelCompleted", "wait 1", "GameManager OnLevelCompleted", "wait 7");
+        Assert.Contains("pref TotalScore = 6000", o);
+        Assert.Contains("pref LevelStar1 = 2", o);
+        // The time running out in the delay before the results neither fails the level nor lowers the score.
+        o = Run("InGame", "wait 58.5", "GameManager OnLevelCompleted", "wait 8");
+        Assert.Contains("text GameManager.levelScore_Txt[0] = : 50 ", o);
+        Assert.DoesNotContain("active GameManager.saveMe_Panel", o);
+        Assert.DoesNotContain("active GameManager.levelFailed_Panel", o);
     }
 
     [Fact]

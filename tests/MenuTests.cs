@@ -55,6 +55,10 @@ public class MenuTests : Play
         Assert.Contains("text Menu.priceTxt_HS[0] = 5500 ", o);
         Assert.Contains("active Menu.tapHS_Center", o);
         Assert.Contains("anim Menu.CameraObj Menu", Do("Menu OnHS_Back", "wait 1"));
+
+        GameData.SetCurrentHorse(8);
+        Assert.Contains("active Menu.tapHS_Center", Run("Menu", "Menu OnHS", "wait 1"));
+        Assert.Contains("active Menu.horses[13]", Do("Menu SwitchTap 3"));
     }
 
     [Fact]

@@ -29,7 +29,7 @@ public class ZalviLin {
    	/// The array has ten slots, indices 0 to 9; code that reads entries by position depends on this
    	/// order, so inserting or reordering shifts which id each index yields.
    	/// </summary>
-   	public static string[] googleAchievementIDs = {"YOUR_ACHIEVEMENT_ID_1", "YOUR_ACHIEVEMENT_ID_2", "YOUR_ACHIEVEMENT_ID_3", "YOUR_ACHIEVEMENT_ID_4", "YOUR_ACHIEVEMENT_ID_5", "YOUR_ACHIEVEMENT_ID_5", "", "", "", ""};
+   	public static string[] googleAchievementIDs = {"YOUR_ACHIEVEMENT_ID_1", "YOUR_ACHIEVEMENT_ID_2", "YOUR_ACHIEVEMENT_ID_3", "YOUR_ACHIEVEMENT_ID_4", "YOUR_ACHIEVEMENT_ID_5", "YOUR_ACHIEVEMENT_ID_6", "", "", "", ""};
 
     public static string cloudId = "YOUR_CLOUD_PROJECT_ID";
 

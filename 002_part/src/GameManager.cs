@@ -446,15 +446,18 @@ public class GameManager : MonoBehaviour
 
 	public void OnLevelCompleted ()
 	{
-		if (isPageThere)
+		if (isPageThere || stopTimer)
 			return;
+		// The timer stops at the finish, so the score counts the time up to it, and a second finish
+		// or the time running out during the delay below changes nothing.
+		stopTimer = true;
 
 		GameObject particle = Instantiate(Resources.Load("HorseCom")) as GameObject;
 		if(Camera.main)
 			particle.transform.position = Camera.main.transform.position;
 
 		// Waits two seconds for the completion effect before the results screen; isPageThere is
-		// set only then, so the timer can still run out during this delay.
+		// set only then.
 		Invoke ("TakeTimeToLoad",2);
 	}
 
@@ -493,10 +496,10 @@ public class GameManager : MonoBehaviour
 
 		yield return new WaitForSeconds (0.15f);
 		
-		float timeTaken = Time.time - _startTime;
+		// currentTime is the time left when the finish stopped the timer.
+		float timeTaken = levelTime - currentTime;
 		// The cast applies before the multiply, so whole remaining seconds count; e.g. 60 s limit
-		// finished in 42.7 s gives (int)17.3 = 17, so 850. Finishing after time is up gives a
-		// negative score.
+		// finished in 42.7 s gives (int)17.3 = 17, so 850.
 		levelScore = (int)(levelTime - timeTaken) * 50; 
 
 		for (int i=0; i<levelScore_Txt.Length; i++) 
@@ -535,7 +538,11 @@ public class GameManager : MonoBehaviour
 			star [i].SetActive (true);
 		}
 
-		GameData.SetCurrentLevelStar (GameData.GetLevel(),noOfStarEarned);
+		// Fewer stars on a replay keep the level's stored stars.
+		if (noOfStarEarned > GameData.GetCurrentLevelStar (GameData.GetLevel()))
+		{
+			GameData.SetCurrentLevelStar (GameData.GetLevel(),noOfStarEarned);
+		}
 		// Unlock, achievements and leaderboard submission happen after every star has been
 		// revealed; leaving the screen earlier skips them.
 		GameData.UnlockLevel (GameData.GetLevel () + 1);
@@ -1000,7 +1007,8 @@ public class GameManager : MonoBehaviour
 		Debug.Log ("Its down");
 		forwardHorse = true;
 		forwardSpeed = 1;
-		horseWalkingSoundRoutine = StartCoroutine (WalkSound ());
+		if (!isWalking)
+			horseWalkingSoundRoutine = StartCoroutine (WalkSound ());
 	}
 
 	/// <summary>
@@ -1051,15 +1059,15 @@ public class GameManager : MonoBehaviour
 			yield return new WaitForSeconds (0.035f);
 			stepSource[i+1].Play ();
 			
-			if(runType == 0)
+			if(runType == 0 || forwardSpeed == -1f)
 			{
 				yield return new WaitForSeconds (0.5f);
 			}
-			if(runType == 1)
+			else if(runType == 1)
 			{
 				yield return new WaitForSeconds (0.25f);
 			}
-			if(runType == 2)
+			else if(runType == 2)
 			{
 				yield return new WaitForSeconds (0.2f);
 			}
@@ -1072,7 +1080,8 @@ public class GameManager : MonoBehaviour
 	{
 		forwardHorse = true;
 		forwardSpeed = -1;
-		horseWalkingSoundRoutine = StartCoroutine (WalkSound ());
+		if (!isWalking)
+			horseWalkingSoundRoutine = StartCoroutine (WalkSound ());
 	}
 
 	public void OnJump ()

@@ -117,7 +117,9 @@ public class Menu : MonoBehaviour {
         }
         HideBanner();
         SetCurrentThemeIndex();
-        currentHorseIndex = GameData.GetCurrentHorse();
+        // The stored horse is the flat index, so it is split back into its slot and tab.
+        currentHorseIndex = (GameData.GetCurrentHorse() - 1) % 5 + 1;
+        currentHorseSet = (GameData.GetCurrentHorse() - 1) / 5 + 1;
         // A "Com" origin opens the horse screen directly. OnLevelSel then loads the game and
         // resets the origin to "Menu".
         if (GameData.GetComeFrom() == "Com")
@@ -361,7 +363,7 @@ public class Menu : MonoBehaviour {
     {
         StartCoroutine(ShowAd("upgrade", 1.45f, 1.65f));
         iTween.MoveTo(CameraObj.gameObject, iTween.Hash("x", HSCam.transform.localPosition.x, "y", HSCam.transform.localPosition.y, "z", HSCam.transform.localPosition.z, "islocal", true, "time", 1f, "delay", 0f, "easetype", iTween.EaseType.easeInOutSine));
-        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(0, 0, 0F), "islocal", true,"speed", 150f, "easetype",iTween.LoopType.pingPong));
+        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(0, 0, 0F), "islocal", true,"speed", 150f, "easetype", iTween.EaseType.easeOutExpo));
         SwitctToHSCam();
         CameraObj.SetTrigger("HS");
         iTween.MoveTo(topTap_HS.gameObject, iTween.Hash("y", 0, "islocal", true, "time", 1f, "delay", 0, "easetype", "spring"));
@@ -506,7 +508,7 @@ public class Menu : MonoBehaviour {
             CurrentthemeIndex = 1;
         }
         iTween.MoveTo(CameraObj.gameObject, iTween.Hash("x", setCam[CurrentthemeIndex].transform.localPosition.x, "y", setCam[CurrentthemeIndex].transform.localPosition.y, "z", setCam[CurrentthemeIndex].transform.localPosition.z, "islocal", true, "time", 1f, "delay", 0f, "easetype", iTween.EaseType.easeInOutSine));
-        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(setCamRot[CurrentthemeIndex].x, setCamRot[CurrentthemeIndex].y, setCamRot[CurrentthemeIndex].z), "islocal", true, "speed", 150f, "easetype", iTween.LoopType.pingPong));
+        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(setCamRot[CurrentthemeIndex].x, setCamRot[CurrentthemeIndex].y, setCamRot[CurrentthemeIndex].z), "islocal", true, "speed", 150f, "easetype", iTween.EaseType.easeOutExpo));
         iTween.MoveTo(topTap_TS.gameObject, iTween.Hash("y", 0, "islocal", true, "time", 1f, "delay", 0, "easetype", "spring"));
         iTween.MoveTo(next_TS.gameObject, iTween.Hash("x", 0, "islocal", true, "time", 1f, "delay", 0.25f, "easetype", "spring"));
         iTween.MoveTo(pre_TS.gameObject, iTween.Hash("x", 0, "islocal", true, "time", 1f, "delay", 0.25f, "easetype", "spring"));
@@ -516,7 +518,7 @@ public class Menu : MonoBehaviour {
     void CheckThemeTween()
     {
         iTween.MoveTo(CameraObj.gameObject, iTween.Hash("x", setCam[CurrentthemeIndex].transform.localPosition.x, "y", setCam[CurrentthemeIndex].transform.localPosition.y, "z", setCam[CurrentthemeIndex].transform.localPosition.z, "islocal", true, "time", 1f, "delay", 0f, "easetype", iTween.EaseType.easeInOutSine));
-        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(setCamRot[CurrentthemeIndex].x, setCamRot[CurrentthemeIndex].y, setCamRot[CurrentthemeIndex].z), "islocal", true, "speed", 150f, "easetype", iTween.LoopType.pingPong));
+        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(setCamRot[CurrentthemeIndex].x, setCamRot[CurrentthemeIndex].y, setCamRot[CurrentthemeIndex].z), "islocal", true, "speed", 150f, "easetype", iTween.EaseType.easeOutExpo));
     }
 
     void DeTweenThemeSel()
@@ -910,6 +912,10 @@ public class Menu : MonoBehaviour {
                     // Remembers the panel that was open beneath the exit prompt, so closing the
                     // prompt can return to it.
                     TempPanel = last_Panel;
+                }
+                else
+                {
+                    TempPanel = null;
                 }
                 exitRateTxt_Routine = StartCoroutine(AnimateRateTxt_Exit());
                 ShowPanel(exit_Panel);
