@@ -23,8 +23,8 @@ public class GameManager : MonoBehaviour
 	private float currentTime;
 
 	public Text timerText;
-	Coroutine beapCouritne = null;
-	bool isStartedBeap = false;
+	Coroutine beepRoutine = null;
+	bool isStartedBeep = false;
 
 	public GameObject saveMe_Panel;
 	Coroutine saveMe_Routine = null;
@@ -219,11 +219,11 @@ public class GameManager : MonoBehaviour
 		
 		string timerText = string.Format("{0:0}:{1:00}",min, sec);
 
-		// Runs every frame under five seconds, but BeamFiveSecond starts the red-text coroutine
-		// only once until ContinueWithExtraSec clears isStartedBeap.
+		// Runs every frame under five seconds, but BeepFiveSecond starts the red-text coroutine
+		// only once until ContinueWithExtraSec clears isStartedBeep.
 		if(currentTime <= 5f && !isPageThere)
 		{
-			BeamFiveSecond();
+			BeepFiveSecond();
 		}
 
 		if(currentTime <= 0)
@@ -242,16 +242,16 @@ public class GameManager : MonoBehaviour
 		
 	}
 
-	void BeamFiveSecond()
+	void BeepFiveSecond()
 	{
-		if (isStartedBeap)
+		if (isStartedBeep)
 			return;
-		isStartedBeap = true;
+		isStartedBeep = true;
 
-		beapCouritne = StartCoroutine (BeapNow ());
+		beepRoutine = StartCoroutine (BeepNow ());
 	}
 	
-	IEnumerator BeapNow()
+	IEnumerator BeepNow()
 	{
 		this.timerText.color = Color.red;
 
@@ -323,7 +323,7 @@ public class GameManager : MonoBehaviour
 		stopTimer = false;
 		_startTime = Time.time;
 		isPageThere = false;
-		isStartedBeap = false;
+		isStartedBeep = false;
 		this.timerText.color = Color.white;
 		TweenInGameContent ();
 	}
