@@ -883,10 +883,9 @@ public class Menu : MonoBehaviour {
             StopCoroutine(exitRateTxt_Routine);
         }
         // OnClosePopUp clears last_Panel, so the panel that was open before the exit prompt is
-        // saved first and restored afterwards. That way Escape and closing keep working for it.
-        GameObject TempPanel_Menu = TempPanel;
+        // restored afterwards. That way Escape and closing keep working for it.
         OnClosePopUp();
-        last_Panel = TempPanel_Menu;
+        last_Panel = TempPanel;
     }
 
     void CheckExitEvent()
@@ -901,9 +900,8 @@ public class Menu : MonoBehaviour {
                 }
                 // Same restore as in CloseExit: a second Escape while the exit prompt is open
                 // closes it and puts the earlier panel back as current.
-                GameObject TempPanel_Menu = TempPanel;
                 OnClosePopUp();
-                last_Panel = TempPanel_Menu;
+                last_Panel = TempPanel;
             }
             else
             {
