@@ -99,8 +99,7 @@ public class Menu : MonoBehaviour {
     /// </summary>
     int[] price_TS = { 0, 0, 12000, 14500, 16500, 18000, 20000 };
     /// <summary>
-    /// Stars needed per theme index. The same numbers are hardcoded again in CanUnlockableTheme, so
-    /// a change here has to be made there too.
+    /// Stars needed per theme index.
     /// </summary>
     int[] noOfStarToHave_TS = { 0, 0, 58, 118, 180, 235 };
 
@@ -238,8 +237,7 @@ public class Menu : MonoBehaviour {
                 {
                     return false;
                 }
-                // The star thresholds here repeat noOfStarToHave_TS entries 2 to 5.
-                if (GameData.GetTotalNoOfStars() >= 58)
+                if (GameData.GetTotalNoOfStars() >= noOfStarToHave_TS[2])
                 {
                     GameData.UnlockTheme(2);
                     return true;
@@ -250,7 +248,7 @@ public class Menu : MonoBehaviour {
                 {
                     return false;
                 }
-                if (GameData.GetTotalNoOfStars() >= 118)
+                if (GameData.GetTotalNoOfStars() >= noOfStarToHave_TS[3])
                 {
                     GameData.UnlockTheme(3);
                     return true;
@@ -261,7 +259,7 @@ public class Menu : MonoBehaviour {
                 {
                     return false;
                 }
-                if (GameData.GetTotalNoOfStars() >= 180)
+                if (GameData.GetTotalNoOfStars() >= noOfStarToHave_TS[4])
                 {
                     GameData.UnlockTheme(4);
                     return true;
@@ -272,7 +270,7 @@ public class Menu : MonoBehaviour {
                 {
                     return false;
                 }
-                if (GameData.GetTotalNoOfStars() >= 235)
+                if (GameData.GetTotalNoOfStars() >= noOfStarToHave_TS[5])
                 {
                     GameData.UnlockTheme(5);
                     return true;
@@ -405,7 +403,7 @@ public class Menu : MonoBehaviour {
 
         CheckHSTap();
 
-        if (GameData.IsHorseUnlock(currentHorseIndex + ((currentHorseSet - 1) * 5)))
+        if (GameData.IsHorseUnlock(thisIndex))
         {
             selectObj_HS.SetActive(true);
         }
