@@ -903,16 +903,9 @@ public class Menu : MonoBehaviour {
             }
             else
             {
-                if (last_Panel)
-                {
-                    // Remembers the panel that was open beneath the exit prompt, so closing the
-                    // prompt can return to it.
-                    TempPanel = last_Panel;
-                }
-                else
-                {
-                    TempPanel = null;
-                }
+                // Remembers the panel that was open beneath the exit prompt, none if no popup was
+                // open, so closing the prompt can return to it.
+                TempPanel = last_Panel;
                 exitRateTxt_Routine = StartCoroutine(AnimateRateTxt_Exit());
                 ShowPanel(exit_Panel);
             }
