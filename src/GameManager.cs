@@ -1012,14 +1012,11 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// isWalking stops a second button press from starting a second sound loop; only OnForwardUp
-	/// clears it.
+	/// The move buttons start it only while isWalking is clear, so a second button press starts no
+	/// second sound loop; only OnForwardUp clears it.
 	/// </summary>
 	IEnumerator WalkSound ()
 	{
-		if (isWalking)
-			yield break;
-
 		isWalking = true;
 
 		// Plays the sources in overlapping pairs (i and i+1) and needs at least three sources to
