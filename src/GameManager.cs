@@ -496,11 +496,10 @@ public class GameManager : MonoBehaviour
 
 		yield return new WaitForSeconds (0.15f);
 		
-		// currentTime is the time left when the finish stopped the timer.
-		float timeTaken = levelTime - currentTime;
-		// The cast applies before the multiply, so whole remaining seconds count; e.g. 60 s limit
-		// finished in 42.7 s gives (int)17.3 = 17, so 850.
-		levelScore = (int)(levelTime - timeTaken) * 50; 
+		// currentTime is the time left when the finish stopped the timer. The cast applies before
+		// the multiply, so whole remaining seconds count; e.g. 60 s limit finished in 42.7 s gives
+		// (int)17.3 = 17, so 850.
+		levelScore = (int)currentTime * 50; 
 
 		for (int i=0; i<levelScore_Txt.Length; i++) 
 		{
