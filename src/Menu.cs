@@ -506,7 +506,7 @@ public class Menu : MonoBehaviour {
             CurrentthemeIndex = 1;
         }
         iTween.MoveTo(CameraObj.gameObject, iTween.Hash("x", setCam[CurrentthemeIndex].transform.localPosition.x, "y", setCam[CurrentthemeIndex].transform.localPosition.y, "z", setCam[CurrentthemeIndex].transform.localPosition.z, "islocal", true, "time", 1f, "delay", 0f, "easetype", iTween.EaseType.easeInOutSine));
-        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(setCamRot[CurrentthemeIndex].x, setCamRot[CurrentthemeIndex].y, setCamRot[CurrentthemeIndex].z), "islocal", true, "speed", 150f, "easetype", iTween.EaseType.easeOutExpo));
+        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", setCamRot[CurrentthemeIndex], "islocal", true, "speed", 150f, "easetype", iTween.EaseType.easeOutExpo));
         iTween.MoveTo(topTap_TS.gameObject, iTween.Hash("y", 0, "islocal", true, "time", 1f, "delay", 0, "easetype", "spring"));
         iTween.MoveTo(next_TS.gameObject, iTween.Hash("x", 0, "islocal", true, "time", 1f, "delay", 0.25f, "easetype", "spring"));
         iTween.MoveTo(pre_TS.gameObject, iTween.Hash("x", 0, "islocal", true, "time", 1f, "delay", 0.25f, "easetype", "spring"));
@@ -516,7 +516,7 @@ public class Menu : MonoBehaviour {
     void CheckThemeTween()
     {
         iTween.MoveTo(CameraObj.gameObject, iTween.Hash("x", setCam[CurrentthemeIndex].transform.localPosition.x, "y", setCam[CurrentthemeIndex].transform.localPosition.y, "z", setCam[CurrentthemeIndex].transform.localPosition.z, "islocal", true, "time", 1f, "delay", 0f, "easetype", iTween.EaseType.easeInOutSine));
-        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", new Vector3(setCamRot[CurrentthemeIndex].x, setCamRot[CurrentthemeIndex].y, setCamRot[CurrentthemeIndex].z), "islocal", true, "speed", 150f, "easetype", iTween.EaseType.easeOutExpo));
+        iTween.RotateTo(CameraObj.gameObject, iTween.Hash("name", "SideWays", "rotation", setCamRot[CurrentthemeIndex], "islocal", true, "speed", 150f, "easetype", iTween.EaseType.easeOutExpo));
     }
 
     void DeTweenThemeSel()
